@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LevelsMenu : MonoBehaviour
+{
+    void OnEnable()
+    {
+        FindObjectOfType<MainMenu>().UpdateLevelButtons();
+    }
+}
