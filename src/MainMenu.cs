@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
-using UnityEngine.Audio;
 using ExtensionMethods;
 
 public class MainMenu : MonoBehaviour
