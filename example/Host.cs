@@ -56,10 +56,12 @@ public static class Host
     public static string Show()
     {
         StringBuilder screen = new StringBuilder();
-        foreach (GameObject g in Engine.Objects().Where(g => g.GetComponents<MonoBehaviour>().Any()))
+        foreach (GameObject g in Engine.Objects())
         {
-            screen.Append($"{g.name} {g.transform.position} [");
-            screen.Append(string.Join(", ", g.GetComponents<MonoBehaviour>().Select(b => b.GetType().Name + (b.enabled ? "" : " (off)"))) + "]");
+            var scripts = g.GetComponents<Behaviour>().Where(b => !(b is Collider2D)).Select(b => b.GetType().Name + (b.enabled ? "" : " (off)"));
+            if (!scripts.Any())
+                continue;
+            screen.Append($"{g.name} {g.transform.position} [{string.Join(", ", scripts)}]");
             if (g.GetComponent<Text>() is Text text)
                 screen.Append($" \"{text.text}\" alpha {Math.Round(text.color.a * 255f)}");
             if (g.GetComponent<Slider>() is Slider slider)

@@ -10,6 +10,8 @@ public static class Scenes
     {
         if (name == "Main Menu")
             MainMenuScene();
+        else if (name.StartsWith("Level "))
+            Level();
     }
 
     static GameObject Add(string name, GameObject parent, float x, float y, params Type[] types)
@@ -18,6 +20,22 @@ public static class Scenes
         if (parent != null)
             g.transform.parent = parent.transform;
         g.transform.localPosition = new Vector3(x, y, 0f);
+        return g;
+    }
+
+    static GameObject Box(GameObject g, float width, float height, bool trigger)
+    {
+        Collider2D box = g.AddComponent<Collider2D>();
+        box.size = new Vector2(width, height);
+        box.isTrigger = trigger;
+        return g;
+    }
+
+    // An effect prefab: its animation lasts clipLength seconds.
+    static GameObject Effect(string name, float clipLength, params Type[] types)
+    {
+        GameObject g = Engine.Prefab(Add(name, null, 0f, 0f, types));
+        g.AddComponent<Animator>().clipLength = clipLength;
         return g;
     }
 
@@ -51,5 +69,42 @@ public static class Scenes
         mainMenu.level2Text = MenuButton("Level2Button", levels, 2f, "Level 2", () => mainMenu.PlayLevel(2));
         mainMenu.level3Text = MenuButton("Level3Button", levels, 1f, "Level 3", () => mainMenu.PlayLevel(3));
         MenuButton("BackButton", levels, -3f, "Back", () => { levels.SetActive(false); buttons.SetActive(true); });
+    }
+
+    static void Level()
+    {
+        GameObject player = Box(Add("Player", null, 0f, 0f, typeof(Functions), typeof(Weapon), typeof(Rigidbody2D)), 1f, 1f, false);
+        Add("FirePoint", player, 0.7f, 0f);
+        GameObject snowball = Box(Engine.Prefab(Add("Snowball", null, 0f, 0f, typeof(Snowball), typeof(Rigidbody2D))), 0.3f, 0.3f, true);
+        snowball.GetComponent<Snowball>().impactEffect = Effect("SnowballImpactEffect", 0.3f, typeof(ImpactEffect));
+        player.GetComponent<Weapon>().bulletPrefab = snowball;
+
+        GameObject cam = Add("Main Camera", null, 2f, 1.5f, typeof(CameraMovement));
+        cam.tag = "MainCamera";
+        GameObject bar = Add("BossHealthBar", Add("HUD", cam, 0f, 0f, typeof(HUDMove)), 0f, 4f, typeof(Slider));
+        Add("Fill", bar, 0f, 0f, typeof(Image)).GetComponent<Image>().color = new Color(0f, 1f, 0f);
+        bar.SetActive(false);
+
+        GameObject menu = Add("InGameMenu", null, 0f, 0f, typeof(InGameMenuScript));
+        MenuButton("ResumeButton", menu, 1f, "Resume", menu.GetComponent<InGameMenuScript>().ResumeGame);
+        MenuButton("BackToMainMenuButton", menu, 0f, "Back to main menu", menu.GetComponent<InGameMenuScript>().BackToMainMenu);
+        menu.SetActive(false);
+
+        GameObject messageBox = Add("MessageBox", null, 0f, 2f, typeof(MessageBoxManager));
+        Add("Panel", messageBox, 0f, 0f, typeof(RectTransform));
+        Add("Text", messageBox, 0f, 0f, typeof(RectTransform), typeof(Text)).GetComponent<RectTransform>().sizeDelta = new Vector2(300f, 40f);
+        messageBox.SetActive(false);
+
+        Functions functions = player.GetComponent<Functions>();
+        functions.bossHealthBar = bar;
+        functions.inGameMenu = menu;
+        functions.messageBox = messageBox.GetComponent<MessageBoxManager>();
+
+        GameObject enemy = Box(Add("Enemy", null, 8f, 0f, typeof(Enemy), typeof(Animator), typeof(Renderer), typeof(OnlyAnimateWhenVisible)), 1f, 1f, false);
+        Add("HP", enemy, 0f, 1f, typeof(RectTransform), typeof(Text));
+        enemy.GetComponent<Enemy>().deathEffect = Effect("EnemyDeathEffect", 0.5f, typeof(DeathEffect));
+        Box(Add("Checkpoint", null, 15f, 0f, typeof(CheckpointImpactEffectTrigger)), 1f, 3f, true)
+            .GetComponent<CheckpointImpactEffectTrigger>().impactEffect = Effect("CheckpointImpactEffect", 0.5f);
+        Box(Add("LevelEndMarker", null, 60f, 0f), 1f, 10f, true);
     }
 }
