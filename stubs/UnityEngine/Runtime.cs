@@ -133,7 +133,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        // The scene loads at the end of the frame.
+        // The scene loads at the start of the next frame.
         public static void LoadScene(string sceneName) => Engine.pendingScene = sceneName;
         public static Scene GetActiveScene() => new Scene { name = Engine.sceneName };
     }
