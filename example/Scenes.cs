@@ -11,7 +11,7 @@ public static class Scenes
         if (name == "Main Menu")
             MainMenuScene();
         else if (name.StartsWith("Level "))
-            Level();
+            Level(name == "Level 3");
     }
 
     static GameObject Add(string name, GameObject parent, float x, float y, params Type[] types)
@@ -71,7 +71,7 @@ public static class Scenes
         MenuButton("BackButton", levels, -3f, "Back", () => { levels.SetActive(false); buttons.SetActive(true); });
     }
 
-    static void Level()
+    static void Level(bool hasBoss)
     {
         GameObject player = Box(Add("Player", null, 0f, 0f, typeof(Functions), typeof(Weapon), typeof(Rigidbody2D)), 1f, 1f, false);
         Add("FirePoint", player, 0.7f, 0f);
@@ -106,5 +106,32 @@ public static class Scenes
         Box(Add("Checkpoint", null, 15f, 0f, typeof(CheckpointImpactEffectTrigger)), 1f, 3f, true)
             .GetComponent<CheckpointImpactEffectTrigger>().impactEffect = Effect("CheckpointImpactEffect", 0.5f);
         Box(Add("LevelEndMarker", null, 60f, 0f), 1f, 10f, true);
+        if (hasBoss)
+            Boss();
+    }
+
+    // The boss faces left, toward the player, like its spawn point; its shots leave its collider on that side.
+    static void Boss()
+    {
+        Add("BossSpawnPoint", null, 40f, 1f).transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        Add("BlobberssonPanicFightPhasePointA", null, 40f, 1f);
+        Add("BlobberssonPanicFightPhasePointB", null, 30f, 1f);
+        Box(Add("BossFightTrigger", null, 25f, 0f), 1f, 10f, true);
+        Box(Add("Ground", null, 35f, -0.95f), 40f, 1f, false).tag = "Ground";
+
+        GameObject boss = Box(Add("Blobbersson", null, 40f, 1f, typeof(BlobberssonScript), typeof(BossHPHandler), typeof(BlobberssonShootFiresFightPhase),
+            typeof(BlobberssonGiantSnowballFightPhase), typeof(BlobberssonPanicFightPhase), typeof(BossFight), typeof(Animator), typeof(Rigidbody2D)), 0.2f, 0.3f, false);
+        boss.tag = "Boss";
+        boss.transform.localScale = new Vector3(10f, 10f, 1f);
+        boss.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        Add("FirePoint", boss, 0f, 0f);
+        Add("Canvas", boss, 0f, 0f);
+        boss.GetComponent<BossScript>().deathEffect = Effect("BossDeathEffect", 1f, typeof(DeathEffect));
+
+        GameObject fireBullet = Box(Engine.Prefab(Add("FireBullet", null, 0f, 0f, typeof(FireBulletScript), typeof(Rigidbody2D))), 0.3f, 0.3f, true);
+        boss.GetComponent<BlobberssonShootFiresFightPhase>().fireBullet = fireBullet;
+        GameObject giantSnowball = Box(Engine.Prefab(Add("BlobberssonGiantSnowball", null, 0f, 0f, typeof(BlobberssonGiantSnowball), typeof(Rigidbody2D))), 1f, 1f, true);
+        giantSnowball.GetComponent<BlobberssonGiantSnowball>().impactEffect = Effect("GiantSnowballImpactEffect", 0.3f, typeof(ImpactEffect));
+        boss.GetComponent<BlobberssonGiantSnowballFightPhase>().giantSnowball = giantSnowball;
     }
 }

@@ -49,6 +49,10 @@ public class Functions : MonoBehaviour
         {
             ReachLevelEnd();
         }
+        else if (hitInfo.name.Contains("BossFightTrigger") && !gameStatus.isBossFight && !bossIsDefeated)
+        {
+            GameObject.FindGameObjectWithTag("Boss").GetComponent<BossScript>().EnterBossFight();
+        }
     }
 
     void ReachLevelEnd()
