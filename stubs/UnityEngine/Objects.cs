@@ -23,7 +23,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add(((GameObject)obj, Time.time + t));
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.SceneObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            Engine.Objects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
@@ -84,9 +84,9 @@ namespace UnityEngine
 
         public bool CompareTag(string t) => tag == t;
 
-        public static GameObject Find(string name) => Engine.SceneObjects().FirstOrDefault(g => g.name == name);
+        public static GameObject Find(string name) => Engine.Objects().FirstOrDefault(g => g.name == name);
 
-        public static GameObject FindGameObjectWithTag(string t) => Engine.SceneObjects().FirstOrDefault(g => g.tag == t);
+        public static GameObject FindGameObjectWithTag(string t) => Engine.Objects().FirstOrDefault(g => g.tag == t);
     }
 
     public class Component : Object
