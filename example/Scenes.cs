@@ -39,6 +39,10 @@ public static class Scenes
         return g;
     }
 
+    // A prefab that flies: its script, a body and a trigger box.
+    static GameObject Projectile(string name, float size, Type script) =>
+        Box(Engine.Prefab(Add(name, null, 0f, 0f, script, typeof(Rigidbody2D))), size, size, true);
+
     static TextMeshProUGUI MenuButton(string name, GameObject parent, float y, string text, Action onClick)
     {
         GameObject g = Add(name, parent, 0f, y, typeof(Button), typeof(TextMeshProUGUI));
@@ -75,7 +79,7 @@ public static class Scenes
     {
         GameObject player = Box(Add("Player", null, 0f, 0f, typeof(Functions), typeof(Weapon), typeof(Rigidbody2D)), 1f, 1f, false);
         Add("FirePoint", player, 0.7f, 0f);
-        GameObject snowball = Box(Engine.Prefab(Add("Snowball", null, 0f, 0f, typeof(Snowball), typeof(Rigidbody2D))), 0.3f, 0.3f, true);
+        GameObject snowball = Projectile("Snowball", 0.3f, typeof(Snowball));
         snowball.GetComponent<Snowball>().impactEffect = Effect("SnowballImpactEffect", 0.3f, typeof(ImpactEffect));
         player.GetComponent<Weapon>().bulletPrefab = snowball;
 
@@ -128,9 +132,9 @@ public static class Scenes
         Add("Canvas", boss, 0f, 0f);
         boss.GetComponent<BossScript>().deathEffect = Effect("BossDeathEffect", 1f, typeof(DeathEffect));
 
-        GameObject fireBullet = Box(Engine.Prefab(Add("FireBullet", null, 0f, 0f, typeof(FireBulletScript), typeof(Rigidbody2D))), 0.3f, 0.3f, true);
+        GameObject fireBullet = Projectile("FireBullet", 0.3f, typeof(FireBulletScript));
         boss.GetComponent<BlobberssonShootFiresFightPhase>().fireBullet = fireBullet;
-        GameObject giantSnowball = Box(Engine.Prefab(Add("BlobberssonGiantSnowball", null, 0f, 0f, typeof(BlobberssonGiantSnowball), typeof(Rigidbody2D))), 1f, 1f, true);
+        GameObject giantSnowball = Projectile("BlobberssonGiantSnowball", 1f, typeof(BlobberssonGiantSnowball));
         giantSnowball.GetComponent<BlobberssonGiantSnowball>().impactEffect = Effect("GiantSnowballImpactEffect", 0.3f, typeof(ImpactEffect));
         boss.GetComponent<BlobberssonGiantSnowballFightPhase>().giantSnowball = giantSnowball;
     }
