@@ -44,7 +44,7 @@ public class BlobberssonPanicFightPhase : BossFightPhase
 
     void OnEnable()
     {
-        firePoint.position = firePointLocalPositionInFightPhase;
+        firePoint.localPosition = firePointLocalPositionInFightPhase;
     }
 
     void OnCollisionEnter2D(Collision2D collision)

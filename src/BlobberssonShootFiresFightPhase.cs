@@ -57,6 +57,11 @@ public class BlobberssonShootFiresFightPhase : BossFightPhase
             // make boss walk toward its spawn point until it reaches there
             bossScript.WalkTowardPoint(bossScript.spawnPoint);
         }
+        else
+        {
+            // stop the boss once it is there
+            bossScript.rb.velocity = new Vector2(0f, 0f);
+        }
     }
 
     void CalculateRotation()
@@ -89,7 +94,7 @@ public class BlobberssonShootFiresFightPhase : BossFightPhase
 
     void Shoot()
     {
-        Instantiate(fireBullet, firePoint.position, new Quaternion(0f, 0f, 0f, 0f));
+        Instantiate(fireBullet, firePoint.position, Quaternion.identity);
 
         firingTimer = (int)(firingIntervalInSeconds / Time.fixedDeltaTime);
     }

@@ -51,8 +51,8 @@ public class BossScript : MonoBehaviour
             bossFight.CheckFightPhase();
         }
         // Checked even when damage is zero or negative, so a boss already at zero health is still
-        // defeated.
-        if (health.Equals(0))
+        // defeated, once.
+        if (health.Equals(0) && !functions.bossIsDefeated)
         {
             Defeat();
         }

@@ -26,6 +26,12 @@ public class Enemy : MonoBehaviour
 
     public void TakeDamage(int damage)
     {
+        // A dead enemy takes no more hits
+        if (health.Equals(0))
+        {
+            return;
+        }
+
         if (damage > 0)
         {
             int newHp = Math.Max(health - damage, 0);

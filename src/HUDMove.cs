@@ -8,7 +8,7 @@ public class HUDMove : MonoBehaviour
 
     void Start()
     {
-        cam = gameObject.GetComponentInParent<Transform>();
+        cam = transform.parent;
     }
 
     void Update()

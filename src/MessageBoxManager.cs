@@ -35,7 +35,7 @@ public class MessageBoxManager : MonoBehaviour
 
         messageBoxDisplayTimer = (int)(displayTimeInSeconds / Time.fixedDeltaTime);
 
-        gameObject.GetComponentInChildren<Text>().text = message;
+        gameObject.GetComponentInChildren<Text>(true).text = message;
 
         gameObject.SetActive(true);
     }

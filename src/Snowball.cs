@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Snowball : MonoBehaviour
 {
-    [SerializeField] private readonly Vector3 impactEffectScale = new(1f, 1f, 1f);
+    [SerializeField] private Vector3 impactEffectScale = new(1f, 1f, 1f);
 
     private readonly float speed = 20f;
     private readonly int damage = 20;

@@ -96,7 +96,9 @@ public class BossTests : GameTest
         Assert.Contains("Scream", Boss.GetComponent<Animator>().triggers);
         Assert.False(Boss.GetComponent<BlobberssonShootFiresFightPhase>().enabled);
         Host.Run("wait 101");
-        Assert.Equal("Run", panic.currentSubPhase);
+        Assert.Equal("Shoot", panic.currentSubPhase);
+        Assert.Equal(180f, Boss.transform.eulerAngles.y, 3);
+        Assert.InRange(Boss.transform.position.x, 39.5f, 40.5f);
     }
 
     [Fact]
