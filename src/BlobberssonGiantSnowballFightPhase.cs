@@ -14,7 +14,7 @@ public class BlobberssonGiantSnowballFightPhase : BossFightPhase
     public override void Awake()
     {
         base.Awake();
-        firePoint = transform.Find("FirePoint").GetComponent<Transform>();
+        firePoint = transform.Find("FirePoint");
     }
 
     void FixedUpdate()

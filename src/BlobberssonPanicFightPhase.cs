@@ -26,7 +26,7 @@ public class BlobberssonPanicFightPhase : BossFightPhase
     {
         base.Awake();
 
-        firePoint = transform.Find("FirePoint").GetComponent<Transform>();
+        firePoint = transform.Find("FirePoint");
 
         bossScript = GetComponent<BlobberssonScript>();
 
@@ -37,7 +37,7 @@ public class BlobberssonPanicFightPhase : BossFightPhase
 
     void Start()
     {
-        pointA.position = gameObject.GetComponent<BossScript>().spawnPoint.position;
+        pointA.position = bossScript.spawnPoint.position;
 
         bossScript.isGrounded = false;
     }
@@ -105,7 +105,7 @@ public class BlobberssonPanicFightPhase : BossFightPhase
     {
         SwitchPoint();
         // flip boss
-        transform.GetComponent<BlobberssonScript>().Flip();
+        bossScript.Flip();
 
         NextSubPhase();
     }

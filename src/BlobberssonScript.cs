@@ -12,7 +12,7 @@ public class BlobberssonScript : BossScript
 
         transform.Find("FirePoint").Rotate(0f, 180f, 0f);
 
-        transform.Find("Canvas").transform.Rotate(0f, 180f, 0f);
+        transform.Find("Canvas").Rotate(0f, 180f, 0f);
     }
 
     public void WalkTowardPoint(Transform targetPoint)

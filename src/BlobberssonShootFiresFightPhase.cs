@@ -25,7 +25,7 @@ public class BlobberssonShootFiresFightPhase : BossFightPhase
 
         base.Awake();
 
-        firePoint = transform.Find("FirePoint").GetComponent<Transform>();
+        firePoint = transform.Find("FirePoint");
     }
 
     void FixedUpdate()

@@ -34,7 +34,7 @@ public class BossScript : MonoBehaviour
         player = GameObject.Find("Player");
         functions = player.GetComponent<Functions>();
         functions.levelHasBoss = true;
-        spawnPoint = GameObject.Find("BossSpawnPoint").GetComponent<Transform>();
+        spawnPoint = GameObject.Find("BossSpawnPoint").transform;
         transform.position = spawnPoint.position;
         bossFight = GetComponent<BossFight>();
         // Fight logic stays off until EnterBossFight enables it.
@@ -67,10 +67,10 @@ public class BossScript : MonoBehaviour
         Color barColor = bar.GetComponent<Image>().color;
         // Red rises as green falls; e.g. 25 of 100 health gives r 0.75, g 0.25. maxHealth must be
         // above zero.
-        barColor.r = 1.0f - (float)health / (float)maxHealth;
-        barColor.g = (float)health / (float)maxHealth;
+        barColor.r = 1.0f - (float)health / maxHealth;
+        barColor.g = (float)health / maxHealth;
         bar.GetComponent<Image>().color = barColor;
-        functions.bossHealthBar.GetComponent<Slider>().value = (float)health / (float)maxHealth;
+        functions.bossHealthBar.GetComponent<Slider>().value = (float)health / maxHealth;
     }
     void Defeat()
     {

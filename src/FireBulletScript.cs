@@ -19,7 +19,7 @@ public class FireBulletScript : MonoBehaviour
     {
         boss = GameObject.FindGameObjectWithTag("Boss").transform;
 
-        firePoint = GameObject.FindGameObjectWithTag("Boss").transform.Find("FirePoint").transform;
+        firePoint = boss.Find("FirePoint");
     }
 
     void Start()

@@ -1,6 +1,7 @@
+using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class InGameMenuScript : UnityEngine.MonoBehaviour
+public class InGameMenuScript : MonoBehaviour
 {
     public void BackToMainMenu()
     {
@@ -9,7 +10,7 @@ public class InGameMenuScript : UnityEngine.MonoBehaviour
 
     public void ResumeGame()
     {
-        UnityEngine.Time.timeScale = 1f;
+        Time.timeScale = 1f;
         gameObject.SetActive(false);
     }
 }

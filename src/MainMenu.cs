@@ -38,7 +38,7 @@ public class MainMenu : MonoBehaviour
             GameObject backButton = GameObject.Find("BackButton");
             if (backButton != null)
             {
-                backButton.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                backButton.GetComponent<Button>().onClick.Invoke();
             }
         }
     }
