@@ -142,7 +142,7 @@ public class BlobberssonPanicFightPhase : BossFightPhase
 
         index ??= subPhases.IndexOf(currentSubPhase) + 1;
 
-        if (index >= 3)
+        if (index >= subPhases.Count)
         {
             index = 0;
         }
