@@ -71,10 +71,10 @@ public class BlobberssonShootFiresFightPhase : BossFightPhase
 
         // Distance from boss+firePoint
         Vector3 firePointPositionVector = firePoint.position;
-        float distance_x = playerPositionVector.x - firePointPositionVector.x;
-        float distance_y = playerPositionVector.y - firePointPositionVector.y;
+        float distanceX = playerPositionVector.x - firePointPositionVector.x;
+        float distanceY = playerPositionVector.y - firePointPositionVector.y;
 
-        double rad = Math.Atan2(distance_y, distance_x);
+        double rad = Math.Atan2(distanceY, distanceX);
         double deg = Mathf.Rad2Deg * rad;
         float angle = (float)deg;
 

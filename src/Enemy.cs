@@ -34,10 +34,10 @@ public class Enemy : MonoBehaviour
 
         if (damage > 0)
         {
-            int newHp = Math.Max(health - damage, 0);
+            int newHP = Math.Max(health - damage, 0);
 
             // update hp text
-            UpdateHP(newHp);
+            UpdateHP(newHP);
         }
 
         if (health.Equals(0))

@@ -61,20 +61,20 @@ public class FireBulletScript : MonoBehaviour
         float yAxisValue = (float)Math.Tan(firePointEulerAngle.z * (Math.PI / 180)) * xAxisValue;
 
         // To calculate the length of the hypotenuse (the long line from one leg to the other), we'll use the Pythagorean Theorem
-        // With the lengths of the other two legs and the Pythagorean Theorem, the length of the hypotenuse wll be (if we square root our value at the end)...
+        // With the lengths of the other two legs and the Pythagorean Theorem, the length of the hypotenuse will be (if we square root our value at the end)...
         // Hypotenuse length² = (legA length)² + (legB length)²
         float hypotenuse = (float)Math.Sqrt(Math.Pow(xAxisValue, 2) + Math.Pow(yAxisValue, 2));
 
         // Dividing each leg by the hypotenuse gives the unit direction along the angle.
         // As well, we're inverting the speed so that it goes toward the player,
         // and we're also multiplying this by the bulletRotationFlipper, so it goes the correct direction
-        float targetDegreeX = (xAxisValue / hypotenuse) * -speed;
+        float velocityX = (xAxisValue / hypotenuse) * -speed;
 
-        // Same thing as targetDegreeX, but with y-values
-        float targetDegreeY = (yAxisValue / hypotenuse) * -speed;
+        // Same thing as velocityX, but with y-values
+        float velocityY = (yAxisValue / hypotenuse) * -speed;
 
         // Apply velocity (force)
-        rb.velocity = new Vector2(targetDegreeX * bulletRotationFlipper, targetDegreeY * bulletRotationFlipper);
+        rb.velocity = new Vector2(velocityX * bulletRotationFlipper, velocityY * bulletRotationFlipper);
     }
 
     void OnTriggerEnter2D(Collider2D hitInfo)
