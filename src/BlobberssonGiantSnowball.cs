@@ -7,7 +7,7 @@ public class BlobberssonGiantSnowball : MonoBehaviour
     public GameObject impactEffect;
 
     [SerializeField]
-    private readonly Vector3 impactEffectScale = new Vector3(5f, 5f, 5f);
+    private Vector3 impactEffectScale = new Vector3(5f, 5f, 5f);
 
     private readonly float speed = 5f;
 

@@ -19,7 +19,7 @@ public class SaveDataHandler
     /// <summary>
     /// Read the save file and return result as struct.
     /// </summary>
-    /// <returns>The for levels cleared SaveData struct.</returns>
+    /// <returns>The SaveData struct of the levels cleared.</returns>
     public static SaveData ReadSaveData()
     {
         if (File.Exists(saveDataPath))

@@ -6,7 +6,7 @@ public class Snowball : MonoBehaviour
 
     private readonly float speed = 20f;
     private readonly int damage = 20;
-    private readonly float snowballLife = 2f; // Sekunden
+    private readonly float snowballLife = 2f; // seconds
 
     public Rigidbody2D rb;
     public GameObject impactEffect;
